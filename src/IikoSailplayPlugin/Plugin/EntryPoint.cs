@@ -20,7 +20,7 @@ namespace Plugin
 
         public EntryPoint()
         {
-            subscriptions = new Stack<IDisposable>();                                                           
+            subscriptions = new Stack<IDisposable>();
             try
             {
                 InitializeComponents();
