@@ -10,7 +10,7 @@ namespace Plugin.Extensions
         public static LoggerConfiguration IikoSink(this LoggerSinkConfiguration loggerConfiguration,
             IFormatProvider formatProvider = null)
         {
-            return loggerConfiguration.Sink(new Plugin.LogEventSinks.IikoSink(formatProvider));
+            return loggerConfiguration.Sink(new IikoSink(formatProvider));
         }
     }
 }
